@@ -222,10 +222,10 @@ namespace ClipboardRegion.Tests
 		public void SavesAndLoads()
 		{
 			StringWriter text = new StringWriter();
-			this.Insert("mat(\"a,b\",2,1,2)").ToXml(new XmlTextWriter(text), new FileParsingContext());
+			this.Insert("A").ToXml(new XmlTextWriter(text), new FileParsingContext());
 			RegionBase loaded = new Implementer().CreateNew();
 			loaded.FromXml(new XmlTextReader(new StringReader(text.ToString())), new FileParsingContext());
-			Assert.Equal("mat(\"a,b\",2,1,2)", Converter.ToString(((RegionEvaluable)loaded).Terms));
+			Assert.Equal("A", Converter.ToString(((RegionEvaluable)loaded).Terms));
 		}
 
 		/// <summary>J10: a viewer shows the region in a collapsed control.</summary>

@@ -23,10 +23,8 @@ namespace SMath.Control
 	/// </summary>
 	public enum ElementPosition
 	{
-		Left,
-		Top,
-		Right,
-		Bottom
+		Bottom,
+		Right
 	}
 
 	/// <summary>

@@ -27,12 +27,24 @@ namespace SMath.Manager
 	/// </summary>
 	public interface IPlugin : IDisposable
 	{
+		/// <summary>
+		/// Gets the menu buttons.
+		/// </summary>
 		MenuButton[] MenuItems { get; }
 
+		/// <summary>
+		/// Gets the name of the plug-in's regions.
+		/// </summary>
 		string TagName { get; }
 
+		/// <summary>
+		/// Gets the required assemblies.
+		/// </summary>
 		AssemblyInfo[] Dependences { get; }
 
+		/// <summary>
+		/// Called when the plug-in has been loaded.
+		/// </summary>
 		void Initialize();
 	}
 
@@ -41,12 +53,24 @@ namespace SMath.Manager
 	/// </summary>
 	public interface IPluginCustomRegion : IPlugin
 	{
+		/// <summary>
+		/// Makes a new region.
+		/// </summary>
 		RegionBase CreateNew();
 
+		/// <summary>
+		/// Gets the clipboard formats that the plug-in reads.
+		/// </summary>
 		string[] SupportedClipboardFormats { get; }
 
+		/// <summary>
+		/// Gets the kinds of files that can be dropped.
+		/// </summary>
 		DragAndDropFileType[] DragAndDropFileTypes { get; }
 
+		/// <summary>
+		/// Gets the items of a context menu.
+		/// </summary>
 		MenuButton[] GetContextMenuItems(MenuContext context);
 	}
 
@@ -62,14 +86,17 @@ namespace SMath.Manager
 		{
 			this.Title = title;
 			this.Version = version;
-			this.Guid = guid;
 		}
 
+		/// <summary>
+		/// Gets the title.
+		/// </summary>
 		public string Title { get; private set; }
 
+		/// <summary>
+		/// Gets the version.
+		/// </summary>
 		public Version Version { get; private set; }
-
-		public Guid Guid { get; private set; }
 	}
 
 	/// <summary>
@@ -102,10 +129,19 @@ namespace SMath.Manager
 			this.Action = action;
 		}
 
+		/// <summary>
+		/// Gets the shown text.
+		/// </summary>
 		public string Text { get; private set; }
 
+		/// <summary>
+		/// Gets what pressing the button does.
+		/// </summary>
 		public ButtonAction Action { get; private set; }
 
+		/// <summary>
+		/// Gets or sets the behaviour.
+		/// </summary>
 		public MenuButtonBehavior Behavior { get; set; }
 	}
 
@@ -146,8 +182,14 @@ namespace SMath.Manager
 	/// </summary>
 	public interface IClipboardManager
 	{
+		/// <summary>
+		/// Gets the clipboard's data in the format.
+		/// </summary>
 		object GetData(string format);
 
+		/// <summary>
+		/// Puts data in the clipboard in the format.
+		/// </summary>
 		void SetData(object data, string format);
 	}
 
