@@ -262,6 +262,14 @@ namespace SMath.Math
 				case Functions.Eval:
 					return arguments[0];
 			}
+			return Decision.Join(term, arguments);
+		}
+
+		/// <summary>
+		/// The function term over its arguments, in postfix order.
+		/// </summary>
+		private static Term[] Join(Term term, Term[][] arguments)
+		{
 			return arguments.SelectMany(argument => argument).Concat(new Term[] { term }).ToArray();
 		}
 
@@ -272,7 +280,7 @@ namespace SMath.Math
 		{
 			if (matrix.Last().Text != Functions.Mat)
 				throw new ArgumentException("Not a matrix.");
-			return Converter.Reduce<Term[]>(matrix.Take(matrix.Length - 1), (term, arguments) => arguments.SelectMany(argument => argument).Concat(new Term[] { term }).ToArray());
+			return Converter.Reduce<Term[]>(matrix.Take(matrix.Length - 1), Decision.Join);
 		}
 		#endregion
 	}
