@@ -298,7 +298,7 @@ namespace ClipboardRegion
 
 					for (int i = 0; i < DataValues.Length; i++)
 					{
-						if (!char.IsDigit(DataValues[i][0]))
+						if (!char.IsDigit(DataValues[i][0]) && !System.Text.RegularExpressions.Regex.IsMatch(DataValues[i], @"^-?\.?\d"))
 							DataValues[i] = @"""" + DataValues[i] + @"""";
 						else
 							DataValues[i] = DataValues[i].Replace("E", "*10^");
@@ -426,7 +426,7 @@ namespace ClipboardRegion
 
 					for (int i = 0; i < DataValues.Length; i++)
 					{
-						if (!char.IsDigit(DataValues[i][0]))
+						if (!char.IsDigit(DataValues[i][0]) && !System.Text.RegularExpressions.Regex.IsMatch(DataValues[i], @"^-?\.?\d"))
 							DataValues[i] = @"""" + DataValues[i] + @"""";
 						else
 							DataValues[i] = DataValues[i].Replace("E", "*10^");

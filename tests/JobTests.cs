@@ -147,6 +147,7 @@ namespace ClipboardRegion.Tests
 		/// <summary>J5: text cells, single values, and a table with an empty cell, which defines nothing.</summary>
 		[Theory]
 		[InlineData("a\t1", "mat(\"a\",1,1,2)")]
+		[InlineData("-1\t.5", "mat(-1,.5,1,2)")]
 		[InlineData("2.5E3", "2.5*10^3")]
 		[InlineData("total", "\"total\"")]
 		[InlineData("1\t\t3\n4\t5\t6", "X")]
@@ -187,9 +188,9 @@ namespace ClipboardRegion.Tests
 		public void PastesTablesAndValues()
 		{
 			ClipboardRegion region = this.Insert("Y");
-			Clipboard.SetText("1\t2\n3\t4");
+			Clipboard.SetText("1\t-2\n3\t.4");
 			Assert.True(region.Paste(new ClipboardManager()));
-			Assert.Equal("mat(1,2,3,4,2,2)", Clipboard.GetText());
+			Assert.Equal("mat(1,-2,3,.4,2,2)", Clipboard.GetText());
 
 			region.GetCursorType(new MouseEventArgs(MouseButtons.None, 0, 2, LowerArrow, 0));
 			Clipboard.SetText("2.5E3");
