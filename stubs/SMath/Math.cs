@@ -208,7 +208,7 @@ namespace SMath.Math
 		#region Public Methods
 
 		/// <summary>
-		/// Evaluates the terms with the definitions of the store.
+		/// Evaluates the terms with the definitions of the store; a name defined as itself stays a name.
 		/// </summary>
 		/// <param name="terms">The terms in postfix order.</param>
 		/// <param name="store">Definitions.</param>
@@ -237,7 +237,7 @@ namespace SMath.Math
 		{
 			Term[] value;
 			if (term.Type == TermType.Operand)
-				return store.Definitions.TryGetValue(term.Text, out value) ? Decision.Preprocessing(value, ref store) : new Term[] { term };
+				return store.Definitions.TryGetValue(term.Text, out value) && Converter.ToString(value) != term.Text ? Decision.Preprocessing(value, ref store) : new Term[] { term };
 
 			switch (term.Text)
 			{
