@@ -64,22 +64,22 @@ namespace ClipboardRegion
 
 			e.Graphics.FillRectangle(BackgroundBrush, e.ClipRectangle.X, e.ClipRectangle.Y, this.InnerBounds.Width, this.InnerBounds.Height);
 
-			e.Graphics.DrawImage((Image)Resources.arrow_in, e.ClipRectangle.Location);
-			e.Graphics.DrawImage((Image)Resources.arrow_out, e.ClipRectangle.Location.X, e.ClipRectangle.Location.Y + Resources.arrow_out.Height);
-			e.Graphics.DrawImage((Image)Resources.clipboard_empty, e.ClipRectangle.Location.X + Resources.arrow_out.Width, e.ClipRectangle.Location.Y);
+			e.Graphics.DrawImage(Resources.arrow_in, e.ClipRectangle.Location);
+			e.Graphics.DrawImage(Resources.arrow_out, e.ClipRectangle.Location.X, e.ClipRectangle.Location.Y + Resources.arrow_out.Height);
+			e.Graphics.DrawImage(Resources.clipboard_empty, e.ClipRectangle.Location.X + Resources.arrow_out.Width, e.ClipRectangle.Location.Y);
 			
 			if ((this.Focused) && (SelectedAction == ClipboardCanvas.SelectedActionType.Export))
 			{
-				e.Graphics.DrawImage((Image)Resources.arrow_in_over, e.ClipRectangle.Location);
+				e.Graphics.DrawImage(Resources.arrow_in_over, e.ClipRectangle.Location);
 			}
 			else if ((this.Focused) && (SelectedAction == ClipboardCanvas.SelectedActionType.Import))
 			{
-				e.Graphics.DrawImage((Image)Resources.arrow_out_over, e.ClipRectangle.Location.X, e.ClipRectangle.Location.Y + Resources.arrow_out.Height);
+				e.Graphics.DrawImage(Resources.arrow_out_over, e.ClipRectangle.Location.X, e.ClipRectangle.Location.Y + Resources.arrow_out.Height);
 			}
 
 			if ((!string.IsNullOrEmpty(this.Data)) && (Clipboard.GetText() == this.Data))
 			{
-				e.Graphics.DrawImage((Image)Resources.clipboard_table, e.ClipRectangle.Location.X + Resources.arrow_out.Width, e.ClipRectangle.Y);
+				e.Graphics.DrawImage(Resources.clipboard_table, e.ClipRectangle.Location.X + Resources.arrow_out.Width, e.ClipRectangle.Y);
 			}
 
 			

@@ -263,7 +263,7 @@ namespace ClipboardRegion
 					RowVector[i - 1] = string.Join("\t", ColVector);
 				}
 
-				clipboard.SetData(string.Format("{0}", string.Join("\n", RowVector)), DataFormats.UnicodeText);
+				clipboard.SetData(string.Join("\n", RowVector), DataFormats.UnicodeText);
 			}
 
 			this.ChangeStatus(Translator.GetString("ExportSuccessful"));
