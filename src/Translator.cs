@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SMath.Manager;
 
 namespace ClipboardRegion
 {
@@ -8,8 +7,6 @@ namespace ClipboardRegion
 		public static string GetString(string Tag)
 		{
 			Dictionary<string, string> Messages = new Dictionary<string, string>();
-
-			var GlobalLang = GlobalParams.CurLang3Letter;
 
 			Messages["MenuButton"] = "Clipboard Region";
 			Messages["ExportSuccessful"] = "Data sent to clipboard.";

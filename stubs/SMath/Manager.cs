@@ -15,11 +15,6 @@ namespace SMath.Manager
 		/// Separator of function arguments.
 		/// </summary>
 		public static char ArgumentsSeparator = ',';
-
-		/// <summary>
-		/// Three-letter name of the current language.
-		/// </summary>
-		public static string CurLang3Letter = "ENG";
 	}
 
 	/// <summary>
