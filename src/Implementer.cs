@@ -5,11 +5,11 @@ namespace ClipboardRegion
 	using SMath.Manager;
 
 	/// <summary>
-	/// Implementation of interface IRegionCustomPlugin.
+	/// Implementation of interface IPluginCustomRegion.
 	/// </summary>
 	public class Implementer : IPluginCustomRegion
 	{
-		#region IRegionCustomPlugin Members
+		#region IPluginCustomRegion Members
 		public RegionBase CreateNew()
 		{
 			return new ClipboardRegion();
