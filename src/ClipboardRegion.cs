@@ -298,7 +298,7 @@ namespace ClipboardRegion
 
 					for (int i = 0; i < DataValues.Length; i++)
 					{
-						if (!char.IsDigit(DataValues[i][0]) && !System.Text.RegularExpressions.Regex.IsMatch(DataValues[i], @"^-?\.?\d"))
+						if (!char.IsDigit(DataValues[i][0]) && !Regex.IsMatch(DataValues[i], @"^-?\.?\d"))
 							DataValues[i] = @"""" + DataValues[i] + @"""";
 						else
 							DataValues[i] = DataValues[i].Replace("E", "*10^");
@@ -313,7 +313,7 @@ namespace ClipboardRegion
 				{
 					if (!DataString.StartsWith(@""""))
 					{
-						Match m = System.Text.RegularExpressions.Regex.Match(DataString, @"[^\d\.\,\;E\+\-]+");
+						Match m = Regex.Match(DataString, @"[^\d\.\,\;E\+\-]+");
 						if ((m.Success) && (!DataString.StartsWith("mat(") && (!DataString.StartsWith("sys("))))
 							this.Data = @"""" + DataString + @"""";
 						else
@@ -426,7 +426,7 @@ namespace ClipboardRegion
 
 					for (int i = 0; i < DataValues.Length; i++)
 					{
-						if (!char.IsDigit(DataValues[i][0]) && !System.Text.RegularExpressions.Regex.IsMatch(DataValues[i], @"^-?\.?\d"))
+						if (!char.IsDigit(DataValues[i][0]) && !Regex.IsMatch(DataValues[i], @"^-?\.?\d"))
 							DataValues[i] = @"""" + DataValues[i] + @"""";
 						else
 							DataValues[i] = DataValues[i].Replace("E", "*10^");
@@ -441,7 +441,7 @@ namespace ClipboardRegion
 				{
 					if (!DataString.StartsWith(@""""))
 					{
-						Match m = System.Text.RegularExpressions.Regex.Match(DataString, @"[^\d\.\,\;E\+\-]+");
+						Match m = Regex.Match(DataString, @"[^\d\.\,\;E\+\-]+");
 						if ((m.Success) && (!DataString.StartsWith("mat(") && (!DataString.StartsWith("sys("))))
 							this.Data = @"""" + DataString + @"""";
 						else
@@ -452,7 +452,7 @@ namespace ClipboardRegion
 				this.RequestEvaluation(true);
 				this.ChangeStatus(Translator.GetString("ImportSuccessful"));
 			}
-			catch (System.Exception ex)
+			catch (Exception ex)
 			{
 				this.ChangeStatus(string.Format(Translator.GetString("ImportFailed"), ex.Message));
 			}
